@@ -1,0 +1,11 @@
+namespace PoetryStandard.Interfaces
+{
+    public interface IAdmob
+    {
+        void ShowBanner();
+        void ShowInter();
+        void OnlyRequestAd();
+
+
+    }
+}

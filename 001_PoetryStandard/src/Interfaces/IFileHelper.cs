@@ -1,0 +1,7 @@
+namespace PoetryStandard.Interfaces
+{
+    public interface IFileHelper
+    {
+        string GetLocalFilePath(string filename);
+    }
+}

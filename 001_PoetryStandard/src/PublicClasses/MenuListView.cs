@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace PoetryStandard.PublicClasses
+{
+    class MenuListView : ListView
+    {
+        public MenuListView()
+        {
+            ItemTemplate = new DataTemplate();
+        }
+    }
+}

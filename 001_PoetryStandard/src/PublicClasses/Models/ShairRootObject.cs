@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace PoetryStandard.PublicClasses.Models
+{
+    public class ShairRootObject
+    {
+        public List<Shair> results { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace PoetryStandard.PublicClasses
+{
+    public class NativeButton : Button
+    {
+        public NativeButton()
+        {
+        }
+    }
+}
