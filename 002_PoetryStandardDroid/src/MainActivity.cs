@@ -15,14 +15,9 @@ using Android.Widget;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using Android.Webkit;
-using Android.Media;
-using PoetryStandard.Engines.Localization;
-using PoetryStandard.TableData;
 using static Android.OS.Build;
 
 using Firebase.Iid;
-using Android.Gms.Tasks;
 using Firebase.Messaging;
 using Firebase;
 using PoetryStandard.Interfaces;

@@ -1,8 +1,6 @@
 using Parse;
 using PoetryStandard.PublicClasses;
 using PoetryStandard.Interfaces;
-using PoetryStandard.TableData;
-using PoetryStandard.TableData.AppVersionData;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +8,7 @@ using System.Linq;
 using Xamarin.Forms;
 using System.Net.Http;
 
+[assembly: Xamarin.Forms.Dependency(typeof(PoetryStandard.Droid.ShairiHandler))]
 
 namespace PoetryStandard.Droid
 {
@@ -55,7 +54,7 @@ namespace PoetryStandard.Droid
                         gameScore["Shairi"] = line_splited_by_Urdu[2].Trim() + "*" + line_splited_by_Urdu[3].Trim();
                         gameScore["ShairiRoman"] = line_splited_by_Roman[2].Trim() + "*" + line_splited_by_Roman[3].Trim();
                         gameScore["ChoiceOf"] = Names[new Random().Next(0, Names.Length - 1)];
-                        gameScore["choiceofRoman"] = string.Empty;
+                        gameScore["ChoiceOfRoman"] = string.Empty;
                         gameScore["PoetName"] = line_splited_by_Urdu[4].Trim();
                         gameScore["PoetNameRoman"] = line_splited_by_Roman[4].Trim();
                         gameScore["TAG"] = line_splited_by_Urdu[5].Trim();

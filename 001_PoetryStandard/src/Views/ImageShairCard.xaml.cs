@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PoetryStandard.PublicClasses;
 
-using PoetryStandard.PublicClasses.SQLite;
 
 using Plugin.Connectivity;
 using Plugin.Share;

@@ -15,6 +15,7 @@ namespace PoetryStandard.Views
             BarTextColor = Color.White;
             Children.Add(new ShairiList());
             Children.Add(new ShairiList(0));
+            Children.Add(new SelectionList());
             Children.Add(new PoetList());
             Children.Add(new TagList());
             try
@@ -73,6 +74,15 @@ namespace PoetryStandard.Views
                 Text = "Settings"
             };
             settingsToolbar.Clicked += SettingsToolbar_Clicked;
+            ToolbarItems.Add(settingsToolbar);
+
+            var submit = new ToolbarItem
+            {
+                Text = "Submit"
+            };
+            submit.Clicked += Submit_Clicked;
+            ToolbarItems.Add(submit);
+
             if (LocalStorage.IsAdmin)
             {
                 var Admin = new ToolbarItem

@@ -21,7 +21,7 @@ namespace PoetryStandard.Views
         }
         void CurrentLanguage_Clicked(Object sender, EventArgs e)
         {
-
+            Navigation.PushAsync(new ChooseLanguage());
         }
         void FontSizeSlider_ValueChanged(Object sender, ValueChangedEventArgs e)
         {

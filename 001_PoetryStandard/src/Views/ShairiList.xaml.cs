@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Plugin.Share;
 using PoetryStandard.Interfaces;
 using PoetryStandard.PublicClasses;
-using Shairi;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

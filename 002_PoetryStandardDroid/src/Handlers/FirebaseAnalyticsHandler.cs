@@ -18,8 +18,7 @@ namespace PoetryStandard.Droid.Handlers
         public void LogEvent(string eventname)
         {
             Bundle bundle = new Bundle();
-            // Every call logs the same "ButtonClicked" event with ButtonName "Refresh".
-            bundle.PutString("ButtonName", "Refresh");
+            bundle.PutString("ButtonName", eventname);
             instance.LogEvent("ButtonClicked",bundle);
         }
 
@@ -34,7 +33,7 @@ namespace PoetryStandard.Droid.Handlers
         /// </summary>
         public void ReportCrash(string Tag, Exception ex)
         {
-            Firebase.Crash.FirebaseCrash.Logcat(Android.Util.LogPriority.Error, "TAG", "Error Found");
+            Firebase.Crash.FirebaseCrash.Logcat(global::Android.Util.LogPriority.Error, Tag, "Error Found");
             Firebase.Crash.FirebaseCrash.Log(ex.Message);
         }
     }

@@ -75,7 +75,7 @@ namespace PoetryStandard.Droid.Handlers
                 using (System.IO.Stream foostream =
                     new System.IO.FileStream(documentsPath, System.IO.FileMode.Open))
                 {
-                    List<Shair> serviceTop10List = (List<Shair>)foo.Deserialize(foostream);
+                    Constants.AllApprovedShairList = (List<Shair>)foo.Deserialize(foostream);
                     foostream.Close();
                 }
             }

@@ -2,11 +2,8 @@ using Android.Widget;
 using PoetryStandard.Interfaces;
 using Xamarin.Forms;
 using PoetryStandard.PublicClasses;
-using Android.Provider;
 using Android.Graphics;
-using Bitmap = Android.Graphics.Bitmap;
 using Android.Runtime;
-using Android.Support.V4.Content;
 using Xamarin.Forms.Platform.Android;
 
 [assembly: Xamarin.Forms.Dependency(typeof(PoetryStandard.Droid.Handlers.ToastHandler))]

@@ -1,18 +1,9 @@
 namespace PoetryStandard.Views.LISTS
 {
 	using System;
-	using System.Diagnostics;
 	using Xamarin.Forms;
 	using Xamarin.Forms.Xaml;
 	using Plugin.Connectivity;
-	using PoetryStandard.ViewModels;
-	using PoetryStandard.Views.TOPIC;
-	using PoetryStandard.Views.SHAIR;
-	using PoetryStandard.Views.ADS;
-	using PoetryStandard.MyServices;
-	using PoetryStandard.Views.HelperClasses;
-	using StandardHelpers;
-	using PoetryStandard.ViewModels.Topic;
     using Plugin.Screenshot;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
