@@ -39,11 +39,9 @@ namespace PoetryStandard.Tests
                 Environment.SetEnvironmentVariable("HOME", home);
                 Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, "data"));
             }
-            Constants.AllApprovedShairList = new List<Shair>();
+            SetPoems(new List<Shair>());
             Constants.ShortListedList = new List<Shair>();
             Constants.ShowPaginatedList = true;
-            foreach (var cache in new[] { "allpoets", "allwriters", "alltags" })
-                typeof(Constants).GetField(cache, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             lock (screen) screen.GetStringBuilder().Clear();
             global::Android.App.Application.Context.StartActivity(new Intent(global::Android.App.Application.Context, typeof(SplashActivity)));
         }
@@ -61,9 +59,17 @@ namespace PoetryStandard.Tests
         public static PoetryStandard.Views.MainTabbedPage ShowPoems(List<Shair> poems)
         {
             var main = LaunchToPoems();
-            Constants.AllApprovedShairList = poems;
+            SetPoems(poems);
             main.Navigation.PushAsync(new PoetryStandard.Views.MainTabbedPage());
             return WaitUntil(() => Shown as PoetryStandard.Views.MainTabbedPage, m => m != main);
+        }
+
+        // The app's list of poems, with the poets, choosers and tags that Constants keeps from it forgotten.
+        public static void SetPoems(List<Shair> poems)
+        {
+            Constants.AllApprovedShairList = poems;
+            foreach (var cache in new[] { "allpoets", "allwriters", "alltags" })
+                typeof(Constants).GetField(cache, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         public static List<Shair> MakePoems(int count) => Enumerable.Range(0, count).Select(i => new Shair
