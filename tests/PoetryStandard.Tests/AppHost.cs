@@ -19,15 +19,17 @@ namespace PoetryStandard.Tests
     static class AppHost
     {
         static readonly StringWriter screen = new StringWriter();
+        static readonly TextWriter output = TextWriter.Synchronized(screen);
 
         static AppHost()
         {
-            Console.SetOut(TextWriter.Synchronized(screen));
+            Console.SetOut(output);
         }
 
+        // The synchronized writer locks itself while it writes.
         public static string Screen
         {
-            get { lock (screen) return screen.ToString(); }
+            get { lock (output) return screen.ToString(); }
         }
 
         public static void Launch(bool newDataFolder = true)
@@ -42,17 +44,19 @@ namespace PoetryStandard.Tests
             SetPoems(new List<Shair>());
             Constants.ShortListedList = new List<Shair>();
             Constants.ShowPaginatedList = true;
-            lock (screen) screen.GetStringBuilder().Clear();
+            lock (output) screen.GetStringBuilder().Clear();
             global::Android.App.Application.Context.StartActivity(new Intent(global::Android.App.Application.Context, typeof(SplashActivity)));
         }
 
-        // Launches with a language chosen and waits for the poems' tabs.
+        // Launches with a language chosen and waits for the first tab to list the poems.
         public static PoetryStandard.Views.MainTabbedPage LaunchToPoems(string language = "Urdu")
         {
             Launch();
             LocalStorage.SelectedLanguage = language;
             Launch(false);
-            return WaitFor<PoetryStandard.Views.MainTabbedPage>();
+            var main = WaitFor<PoetryStandard.Views.MainTabbedPage>();
+            WaitUntil(() => Items<Shair>(main.Children[0].FindByName<ListView>("ShairiListView")), l => l.Count > 0);
+            return main;
         }
 
         // Puts the given poems in the app's list and shows a main page built from them.

@@ -193,6 +193,7 @@ namespace PoetryStandard.Tests
             Click(ButtonText((StackLayout)choose.Content, "Roman"));
 
             var roman = WaitUntil(() => Shown as MainTabbedPage, m => m != null && m != main);
+            WaitUntil(() => Items<Shair>(PoemList(roman)), l => l.Count > 0);
             var firstLine = (Label)((Grid)Row(PoemList(roman), 0)).Children[0];
             Assert.Equal("Woh danaye subul khatm-ul-rusul maula-e-kul jis ne", firstLine.Text);
 

@@ -16,8 +16,7 @@ namespace PoetryStandard.Tests
             Click(Named<Xamarin.Forms.Button>(choose, "UrduButton"));
 
             var main = WaitFor<MainTabbedPage>();
-            var poems = Items<Shair>(Named<Xamarin.Forms.ListView>(main.Children[0], "ShairiListView"));
-            Assert.Equal(15, poems.Count);
+            var poems = WaitUntil(() => Items<Shair>(Named<Xamarin.Forms.ListView>(main.Children[0], "ShairiListView")), l => l.Count == 15);
             Assert.Equal("وہ دانائے سبل ختم الرسل مولائے کل جس نے", poems[0].LineOne);
 
             Launch(newDataFolder: false);
