@@ -15,9 +15,9 @@ if [ ! -f "$data/PG_VERSION" ]; then
 fi
 runuser -u postgres -- $pg/pg_ctl -D "$data" -l "$data/postgres.log" -o "-h 127.0.0.1 -p 54329 -k /tmp" -w start >/dev/null || exit 1
 runuser -u postgres -- $pg/createdb -h 127.0.0.1 -p 54329 parse 2>/dev/null
-"$here/node_modules/.bin/parse-server" --appId YOUR_BACK4APP_APPLICATION_ID --dotNetKey YOUR_BACK4APP_DOTNET_KEY \
+PARSE_SERVER_LOGS_FOLDER="$data/logs" "$here/node_modules/.bin/parse-server" --appId YOUR_BACK4APP_APPLICATION_ID --dotNetKey YOUR_BACK4APP_DOTNET_KEY \
   --masterKey local-master-key --databaseURI postgres://postgres@127.0.0.1:54329/parse --host 127.0.0.1 --port 1337 \
-  --allowClientClassCreation true --allowCustomObjectId true --logsFolder "$data/logs" > "$data/parse-server.log" 2>&1 &
+  --allowClientClassCreation true --allowCustomObjectId true > "$data/parse-server.log" 2>&1 &
 server=$!
 trap 'kill $server; wait $server 2>/dev/null; runuser -u postgres -- $pg/pg_ctl -D "$data" -m fast stop >/dev/null' EXIT
 export PARSE_SERVER_URL=http://127.0.0.1:1337/parse
