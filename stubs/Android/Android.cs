@@ -135,8 +135,11 @@ namespace Android.Content
     {
         public Resources Resources { get; } = new Resources();
 
+        // The app's own folders exist on a device; here they are made under HOME when an activity starts.
         public virtual void StartActivity(Intent intent)
         {
+            Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.Create);
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             ((Activity)Activator.CreateInstance(intent.Component)).Launch(intent);
         }
     }
