@@ -159,7 +159,7 @@ namespace Android.Content
             Component = type;
         }
 
-        public Bundle Extras { get; set; }
+        public Bundle Extras { get; }
 
         public Intent AddFlags(ActivityFlags flags) => this;
     }
@@ -242,7 +242,6 @@ namespace Android.Util
 {
     public enum LogPriority
     {
-        Debug = 3,
         Error = 6
     }
 
