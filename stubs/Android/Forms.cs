@@ -3,7 +3,6 @@
 // would, sending Appearing/Disappearing when the page on screen changes and printing each page shown.
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -105,8 +104,9 @@ namespace Xamarin.Forms.Platform.Android
         // the old page and shows the new one.
         static void Watch(BindableObject owner, string property, Func<Page> page)
         {
-            if (!watched.Add(owner))
-                return;
+            lock (screen)
+                if (!watched.Add(owner))
+                    return;
             owner.PropertyChanging += (s, e) => { if (e.PropertyName == property && OnScreen(owner)) Hide(page()); };
             owner.PropertyChanged += (s, e) => { if (e.PropertyName == property && OnScreen(owner)) Show(page()); };
         }
