@@ -92,9 +92,9 @@ namespace PoetryStandard.Droid
 
             System.Threading.Tasks.Task.Run(() =>
             {
-                FirebaseMessaging.Instance.SubscribeToTopic("news");
                 FirebaseInstanceId instanceID = FirebaseInstanceId.Instance;
                 instanceID.DeleteInstanceId();
+                FirebaseMessaging.Instance.SubscribeToTopic("news");
             });
         }
 

@@ -28,7 +28,7 @@ namespace PoetryStandard.Droid
         }
    
        
-        public void UploadDataToServer(string txt)
+        public async void UploadDataToServer(string txt)
         {
             List<ParseObject> ParseObjectList = new List<ParseObject>();
             string[] list2 = txt.Split(new []{"~~~newShair~~~"}, StringSplitOptions.None);
@@ -53,7 +53,7 @@ namespace PoetryStandard.Droid
                         gameScore["IsApproved"] = true;
                         gameScore["Shairi"] = line_splited_by_Urdu[2].Trim() + "*" + line_splited_by_Urdu[3].Trim();
                         gameScore["ShairiRoman"] = line_splited_by_Roman[2].Trim() + "*" + line_splited_by_Roman[3].Trim();
-                        gameScore["ChoiceOf"] = Names[new Random().Next(0, Names.Length - 1)];
+                        gameScore["ChoiceOf"] = Names[new Random().Next(0, Names.Length)];
                         gameScore["ChoiceOfRoman"] = string.Empty;
                         gameScore["PoetName"] = line_splited_by_Urdu[4].Trim();
                         gameScore["PoetNameRoman"] = line_splited_by_Roman[4].Trim();
@@ -62,7 +62,7 @@ namespace PoetryStandard.Droid
                         gameScore["Source"] = "Rekhta";
                         gameScore["Likes"] = new Random().Next(100, 800);
                     }
-                    catch (Exception ex) { }
+                    catch (Exception ex) { continue; }
 
                     ParseObjectList.Add(gameScore);
                     ids++;
@@ -72,9 +72,9 @@ namespace PoetryStandard.Droid
 
             try
             {
-                ParseExtensions.SaveAllAsync(ParseObjectList);
+                await ParseExtensions.SaveAllAsync(ParseObjectList);
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { DependencyService.Get<IToast>().ShowShortToast(ex.Message); }
         }
 
         public void SetMyID()
@@ -107,6 +107,7 @@ namespace PoetryStandard.Droid
                         Shairi = x.ContainsKey("Shairi") ? x["Shairi"].ToString() : null,
                         ShairiRoman = x.ContainsKey("ShairiRoman") ? x["ShairiRoman"].ToString() : null,
                         Likes = x.ContainsKey("Likes") ? int.Parse(x["Likes"].ToString()) : 0,
+                        ISApproved = x.ContainsKey("IsApproved") ? bool.Parse(x["IsApproved"].ToString()) : false,
                     });
                 }
             });
@@ -118,7 +119,7 @@ namespace PoetryStandard.Droid
 
             try
             {
-                Constants.NotApproved = Constants.AllApprovedShairList.Where(x=>x.ISApproved=false).ToList();
+                Constants.NotApproved = Constants.AllApprovedShairList.Where(x=>x.ISApproved==false).ToList();
             }
             catch (Exception ex)
             {

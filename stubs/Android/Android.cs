@@ -284,9 +284,13 @@ namespace Android.Views
         }
 
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
+        public int Width { get; private set; }
+        public int Height { get; private set; }
 
         public void Layout(int l, int t, int r, int b)
         {
+            Width = r - l;
+            Height = b - t;
         }
     }
 

@@ -77,7 +77,11 @@ namespace Firebase.Iid
 
         public string GetToken(string authorizedEntity, string scope) => token ?? (token = Guid.NewGuid().ToString("N"));
 
-        public void DeleteInstanceId() => token = null;
+        public void DeleteInstanceId()
+        {
+            token = null;
+            Console.WriteLine("Instance id deleted");
+        }
     }
 
     public class FirebaseInstanceIdService : Service

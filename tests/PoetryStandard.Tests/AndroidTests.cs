@@ -83,10 +83,12 @@ namespace PoetryStandard.Tests
         }
 
         [Fact]
-        public void StartUp_SubscribesToNews()
+        public void StartUp_SubscribesToNewsWithANewInstanceId()
         {
             Launch();
             WaitForScreen("Subscribed: news\n");
+            var screen = Screen;
+            Assert.InRange(screen.IndexOf("Instance id deleted\n"), 0, screen.IndexOf("Subscribed: news\n"));
         }
 
         [Fact]
@@ -106,10 +108,12 @@ namespace PoetryStandard.Tests
         public void NativeView_LaidOutAtTheSizeGiven()
         {
             Launch();
-            var label = new Label { Text = "شاعری", WidthRequest = 300, HeightRequest = 120 };
+            var label = new Label { Text = "شاعری" };
             var native = FormsToNativeDroid.ConvertFormsToNative(label, new Rectangle(0, 0, 300, 120));
             Assert.Equal(300, native.LayoutParameters.Width);
             Assert.Equal(120, native.LayoutParameters.Height);
+            Assert.Equal(300, native.Width);
+            Assert.Equal(120, native.Height);
             Assert.Equal(new Rectangle(0, 0, 300, 120), label.Bounds);
         }
     }

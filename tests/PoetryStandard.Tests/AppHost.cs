@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Android.Content;
+using Plugin.Settings;
 using PoetryStandard.Droid;
 using PoetryStandard.PublicClasses;
 using Xamarin.Forms;
@@ -59,10 +60,11 @@ namespace PoetryStandard.Tests
             return main;
         }
 
-        // Puts the given poems in the app's list and shows a main page built from them.
-        public static PoetryStandard.Views.MainTabbedPage ShowPoems(List<Shair> poems)
+        // Puts the given poems in the app's list and shows a main page built from them, so many a page.
+        public static PoetryStandard.Views.MainTabbedPage ShowPoems(List<Shair> poems, int perPage = 100)
         {
             var main = LaunchToPoems();
+            CrossSettings.Current.AddOrUpdateValue("PoetryPerPage", perPage);
             SetPoems(poems);
             main.Navigation.PushAsync(new PoetryStandard.Views.MainTabbedPage());
             return WaitUntil(() => Shown as PoetryStandard.Views.MainTabbedPage, m => m != main);

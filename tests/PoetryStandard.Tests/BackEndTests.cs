@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Parse;
+using Plugin.Settings;
 using PoetryStandard.Interfaces;
 using PoetryStandard.PublicClasses;
 using PoetryStandard.Views;
@@ -100,10 +101,19 @@ namespace PoetryStandard.Tests
         }
 
         [Fact]
-        public void Admin_KeywordOpensAdminListAndAddsTheAdminItemFromTheNextLaunch()
+        public void Admin_KeywordSetInTheSettingsOpensAdminListAndAddsTheAdminItemFromTheNextLaunch()
         {
             var page = OpenSubmit();
-            Named<Editor>(page, "editBox").Text = "alphabeta";
+            var editor = Named<Editor>(page, "editBox");
+            foreach (var text in new[] { "", "alphabeta" })
+            {
+                editor.Text = text;
+                Click(Named<Button>(page, "SubmitBtn"));
+                Assert.False(LocalStorage.IsAdmin);
+            }
+
+            CrossSettings.Current.AddOrUpdateValue("AdminKeyword", "kalam");
+            editor.Text = "kalam";
             Click(Named<Button>(page, "SubmitBtn"));
             WaitFor<AdminList>();
 
@@ -154,13 +164,21 @@ namespace PoetryStandard.Tests
             var editor = Named<Editor>(page, "editBox");
             Assert.Equal(poem["Shairi"], editor.Text);
             Assert.Equal("Update", Named<Button>(page, "SubmitBtn").Text);
+
+            Assert.Equal("قاری", Named<Entry>(page, "IntekhabNameEntry").Text);
             var before = Count();
 
             var first = Unique("نیا");
             editor.Text = first + "\nمصرع";
             Click(Named<Button>(page, "SubmitBtn"));
-            WaitForPoem("objectId", poem.ObjectId, p => (string)p["Shairi"] == first + "*مصرع");
+            WaitForPoem("objectId", poem.ObjectId, p => (string)p["Shairi"] == first + "*مصرع" && (string)p["ChoiceOf"] == "قاری");
             Assert.Equal(before, Count());
+
+            var next = Unique("اگلا");
+            editor.Text = next + "\nمصرع";
+            Click(Named<Button>(page, "SubmitBtn"));
+            Assert.NotEqual(poem.ObjectId, WaitForPoem("Shairi", next + "*مصرع").ObjectId);
+            Assert.Equal(first + "*مصرع", Find("objectId", poem.ObjectId)[0]["Shairi"]);
         }
 
         [Fact]
@@ -219,13 +237,38 @@ namespace PoetryStandard.Tests
         }
 
         [Fact]
+        public void Upload_ThatTheServerNeverGets_IsToasted()
+        {
+            var main = LaunchToPoems();
+            var server = Environment.GetEnvironmentVariable("PARSE_SERVER_URL");
+            try
+            {
+                Environment.SetEnvironmentVariable("PARSE_SERVER_URL", "http://127.0.0.1:9/parse");
+                new PoetryStandard.Droid.ShairiHandler();
+                main.Navigation.PushAsync(new RekhtaUploader());
+                Click((Button)((StackLayout)WaitFor<RekhtaUploader>().Content).Children[0]);
+                WaitForScreen("Toast: Connection refused");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PARSE_SERVER_URL", server);
+                new PoetryStandard.Droid.ShairiHandler();
+            }
+        }
+
+        [Fact]
         public void Download_MakesTheServersApprovedPoemsTheListAndSavesThem()
         {
             LaunchToPoems();
             Handler.DownloadPoetry();
             var approved = Find("IsApproved", true).Select(p => p.ObjectId).OrderBy(i => i).ToList();
             Assert.Equal(approved, Constants.AllApprovedShairList.Select(s => s.ObjectID).OrderBy(i => i));
+            Assert.All(Constants.AllApprovedShairList, s => Assert.True(s.ISApproved));
+            Assert.Empty(Constants.NotApproved);
             WaitUntil(() => App.Database.GetItemsAsync().Result.Select(s => s.ObjectID).ToList(), saved => approved.All(saved.Contains));
+
+            App.Database.SaveItemAsync(new Shair { ObjectID = "NewLocal", MyID = 9999 }).Wait();
+            Assert.Equal("NewLocal", App.Database.GetItemAsync(9999).Result?.ObjectID);
         }
     }
 }

@@ -40,12 +40,17 @@ namespace PoetryStandard.Tests
         }
 
         [Fact]
-        public void Browse_LastPageHoldsTheRemainingPoems()
+        public void Browse_PagesHoldThePoetryPerPageSetting_LastPageTheRemainingPoems()
         {
-            var main = ShowPoems(MakePoems(250));
+            var main = ShowPoems(MakePoems(250), 40);
+            Assert.Equal("Page 1/7", PageNumber(main));
+            Tap(Named<Image>(main.Children[0], "NextBtn"));
+            Assert.Equal(Enumerable.Range(40, 40).Select(i => "p" + i), Items<Shair>(PoemList(main)).Select(s => s.ObjectID));
+
+            Tap(Named<Image>(main.Children[0], "PreviousBtn"));
             Tap(Named<Image>(main.Children[0], "PreviousBtn"));
             var poems = Items<Shair>(PoemList(main));
-            Assert.Equal(50, poems.Count);
+            Assert.Equal(10, poems.Count);
             Assert.Equal("p249", poems.Last().ObjectID);
         }
 
@@ -92,11 +97,20 @@ namespace PoetryStandard.Tests
         {
             var main = LaunchToPoems();
             var poem = Items<Shair>(PoemList(main))[0];
-            Click((Button)Buttons(PoemList(main), 0).Children[5]);
-            Assert.Contains("Toast: Added to favourites", Screen);
-
-            main.CurrentPage = main.Children[1];
             var favourites = PoemList(main, 1);
+            Action<bool> heartOnFirstTabThenFavourites = bookmarked =>
+            {
+                main.CurrentPage = main.Children[0];
+                Click((Button)Buttons(PoemList(main), 0).Children[5]);
+                WaitUntil(() => poem.IsBookMarked, b => b == bookmarked);
+                main.CurrentPage = main.Children[1];
+            };
+            heartOnFirstTabThenFavourites(true);
+            Assert.Contains("Toast: Added to favourites", Screen);
+            WaitUntil(() => Items<Shair>(favourites), l => l.Count == 1 && l[0].ObjectID == poem.ObjectID);
+            heartOnFirstTabThenFavourites(false);
+            WaitUntil(() => Items<Shair>(favourites), l => l.Count == 0);
+            heartOnFirstTabThenFavourites(true);
             WaitUntil(() => Items<Shair>(favourites), l => l.Count == 1 && l[0].ObjectID == poem.ObjectID);
 
             Click((Button)Buttons(favourites, 0).Children[5]);
@@ -240,6 +254,11 @@ namespace PoetryStandard.Tests
             var colour = (Button)Named<StackLayout>(designer, "ColorsBox").Children[2];
             Click(colour);
             Assert.Equal(colour.BackgroundColor, Named<Image>(designer, "BGImage").BackgroundColor);
+
+            designer.BoldClicked(null, EventArgs.Empty);
+            Assert.Equal(FontAttributes.Bold, lineOne.FontAttributes);
+            designer.BoldClicked(null, EventArgs.Empty);
+            Assert.Equal(FontAttributes.None, lineOne.FontAttributes);
 
             Named<Slider>(designer, "FontSlider").Value = 25;
             Assert.Equal(25, lineOne.FontSize);

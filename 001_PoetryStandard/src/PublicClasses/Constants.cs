@@ -87,7 +87,7 @@ namespace PoetryStandard.PublicClasses
         }
 
         public static Color Flamingo = Color.FromHex("#EB5846");
-        public static Color Jacarta = Color.FromHex("#3C2E59 ");
+        public static Color Jacarta = Color.FromHex("#3C2E59");
         public static Color HavelockBlue = Color.FromHex("#5273CD");
         public static Color Affair = Color.FromHex("#7B5A89");
 

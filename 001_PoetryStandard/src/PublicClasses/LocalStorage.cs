@@ -48,6 +48,12 @@ namespace PoetryStandard.PublicClasses
         }
 
 
+        public static string AdminKeyword
+        {
+            get => CrossSettings.Current.GetValueOrDefault(nameof(AdminKeyword), "");
+        }
+
+
         public static string UserName
         {
             get => CrossSettings.Current.GetValueOrDefault(nameof(UserName), Constants.NaMaloom);

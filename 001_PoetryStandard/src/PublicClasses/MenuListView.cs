@@ -6,7 +6,7 @@ namespace PoetryStandard.PublicClasses
     {
         public MenuListView()
         {
-            ItemTemplate = new DataTemplate();
+            ItemTemplate = new DataTemplate(typeof(Templates.MenuListViewViewCell));
         }
     }
 }

@@ -35,7 +35,7 @@ namespace PoetryStandard.PublicClasses
         }
         public Task<int> SaveItemAsync(Shair item)
         {
-            if (item.MyID != 0)
+            if (item.ID != 0)
             {
                 return database.UpdateAsync(item);
             }

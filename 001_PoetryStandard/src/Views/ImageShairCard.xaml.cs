@@ -54,7 +54,7 @@ namespace PoetryStandard.Views
         {
             Color[] colours = new Color[5] { Color.Red, Color.Green, Color.Yellow, Color.Tomato, Color.Blue };
             Random r = new Random();
-            var rand = r.Next(0, colours.Length - 1);
+            var rand = r.Next(0, colours.Length);
 
             
         }

@@ -40,13 +40,13 @@ namespace PoetryStandard.Views
             try
             {
                 PaginatedList = Constants.AllApprovedShairList.GetRange
-                                            ((LocalStorage.CurrentPage - 1) * (100), LocalStorage.PoetryPerPage);
+                                            ((LocalStorage.CurrentPage - 1) * LocalStorage.PoetryPerPage, LocalStorage.PoetryPerPage);
             }
             catch (Exception)
             {
                 if (LocalStorage.CurrentPage == TotalPages)
                     PaginatedList = Constants.AllApprovedShairList
-                                            .Skip((LocalStorage.CurrentPage - 1) * (100)).ToList();
+                                            .Skip((LocalStorage.CurrentPage - 1) * LocalStorage.PoetryPerPage).ToList();
             }
 
             try
@@ -131,8 +131,7 @@ namespace PoetryStandard.Views
         {
             var tempList = await Task.Run(() => Constants.AllApprovedShairList.Where(x => x.IsBookMarked).ToList());
 
-            if (tempList.Count > 0)
-                ShairiListView.ItemsSource = tempList;
+            ShairiListView.ItemsSource = tempList;
             DisablePaginationControls();
         }
         private async void UnBookMarkAndAssignList (string xxID)
@@ -404,7 +403,7 @@ namespace PoetryStandard.Views
 
             if (IsBokMarkedPage)
             {
-                array = array.Where(y => y.IsBookMarked).ToList();
+                array = Constants.AllApprovedShairList.Where(y => y.IsBookMarked).ToList();
             }
             else
             {

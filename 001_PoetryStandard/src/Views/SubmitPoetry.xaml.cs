@@ -28,6 +28,7 @@ namespace PoetryStandard.Views
         public SubmitPoetry(string IDOfShair)
         {
             InitializeComponent();
+            UserDefinedConst();
 
             try
             {
@@ -37,7 +38,6 @@ namespace PoetryStandard.Views
                 ShairNameEntry.Text = Shairi.PoetName;
                 IntekhabNameEntry.Text = Shairi.ChoiceOf;
                 SubmitBtn.Text = "Update";
-                UserDefinedConst();
             }
             catch (Exception e)
             { 
@@ -63,7 +63,7 @@ namespace PoetryStandard.Views
         //when user unfocused on edit box
         public void EditBoxUnFocused(object sender, EventArgs e)
         {
-            var control = new Editor();
+            var control = (Editor)sender;
             if (!IsValidSmallText(control.Text))
             {
                 control.Text = Constants.yahanLikein;
@@ -164,8 +164,8 @@ namespace PoetryStandard.Views
         {
             var control = (Button)sender;
 
-            //Entering the admin keyword opens the admin section
-            if (editBox.Text == "alphabeta")
+            //Entering the admin keyword kept in the settings opens the admin section
+            if (LocalStorage.AdminKeyword != "" && editBox.Text == LocalStorage.AdminKeyword)
             {
                 LocalStorage.IsAdmin = true;
                 Navigation.PushAsync(new AdminList());
@@ -190,6 +190,7 @@ namespace PoetryStandard.Views
             {
                 IsBusy = true;
                 DependencyService.Get<IShairiHandler>().SubmitPoetry(ObjectID, IntekhabName,ShariName,DiplayText.Replace(Constants.yahanLikein, "") + "*" + DiplayText2);
+                ObjectID = "";
                 DependencyService.Get<IToast>().ShowShortToast(@"Poetry Submitted");
                 
                 editBox.Text = "";

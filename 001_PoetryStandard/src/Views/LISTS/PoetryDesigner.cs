@@ -56,7 +56,7 @@ namespace PoetryStandard.Views.LISTS
 		{
 			Color[] ColorsArray = new Color[] { Color.Red, Color.Green, Color.Yellow, Color.Tomato, Color.Blue, Color.White, Color.Violet };
 			Random r = new Random();
-			int indx = r.Next(0, ColorsArray.Length-1);
+			int indx = r.Next(0, ColorsArray.Length);
 			return ColorsArray[indx];
 		}
 
@@ -101,11 +101,11 @@ namespace PoetryStandard.Views.LISTS
 			var o = LineOne.FontAttributes;
 			if (o.Equals(FontAttributes.Bold))
 			{
-				LineTwo.FontAttributes = LineOne.FontAttributes = FontAttributes.Bold;
+				LineTwo.FontAttributes = LineOne.FontAttributes = FontAttributes.None;
 			}
 			else
 			{
-				LineTwo.FontAttributes = LineOne.FontAttributes = FontAttributes.None;
+				LineTwo.FontAttributes = LineOne.FontAttributes = FontAttributes.Bold;
 			}
 		}
 		private void ChangeColor(object sender, EventArgs e)
