@@ -31,40 +31,40 @@ namespace PoetryStandard.Droid
         public async void UploadDataToServer(string txt)
         {
             List<ParseObject> ParseObjectList = new List<ParseObject>();
-            string[] list2 = txt.Split(new []{"~~~newShair~~~"}, StringSplitOptions.None);
+            string[] shairTexts = txt.Split(new []{"~~~newShair~~~"}, StringSplitOptions.None);
             int ids = 0;
-            foreach (var two_lines in list2)
+            foreach (var two_lines in shairTexts)
             {
                 try
                 {
-                    string[] my_list = two_lines.Trim().Split(new[] { "\n" }, StringSplitOptions.None);
-                    string complete_line_Urdu = my_list[1];
-                    string complete_line_Roman = my_list[0];
+                    string[] lines = two_lines.Trim().Split(new[] { "\n" }, StringSplitOptions.None);
+                    string complete_line_Urdu = lines[1];
+                    string complete_line_Roman = lines[0];
 
                     string[] line_splited_by_Roman = SplitLineByDash(complete_line_Roman);
                     string[] line_splited_by_Urdu = SplitLineByDash(complete_line_Urdu);
 
 
-                    ParseObject gameScore = new ParseObject("Shair");
+                    ParseObject shairObject = new ParseObject("Shair");
 
                     try
                     {
-                        gameScore["MyID"] = ids;
-                        gameScore["IsApproved"] = true;
-                        gameScore["Shairi"] = line_splited_by_Urdu[2].Trim() + "*" + line_splited_by_Urdu[3].Trim();
-                        gameScore["ShairiRoman"] = line_splited_by_Roman[2].Trim() + "*" + line_splited_by_Roman[3].Trim();
-                        gameScore["ChoiceOf"] = Names[new Random().Next(0, Names.Length)];
-                        gameScore["ChoiceOfRoman"] = string.Empty;
-                        gameScore["PoetName"] = line_splited_by_Urdu[4].Trim();
-                        gameScore["PoetNameRoman"] = line_splited_by_Roman[4].Trim();
-                        gameScore["TAG"] = line_splited_by_Urdu[5].Trim();
-                        gameScore["TAGRoman"] = line_splited_by_Roman[5].Replace(" Shayari", "").Trim();
-                        gameScore["Source"] = "Rekhta";
-                        gameScore["Likes"] = new Random().Next(100, 800);
+                        shairObject["MyID"] = ids;
+                        shairObject["IsApproved"] = true;
+                        shairObject["Shairi"] = line_splited_by_Urdu[2].Trim() + "*" + line_splited_by_Urdu[3].Trim();
+                        shairObject["ShairiRoman"] = line_splited_by_Roman[2].Trim() + "*" + line_splited_by_Roman[3].Trim();
+                        shairObject["ChoiceOf"] = Names[new Random().Next(0, Names.Length)];
+                        shairObject["ChoiceOfRoman"] = string.Empty;
+                        shairObject["PoetName"] = line_splited_by_Urdu[4].Trim();
+                        shairObject["PoetNameRoman"] = line_splited_by_Roman[4].Trim();
+                        shairObject["TAG"] = line_splited_by_Urdu[5].Trim();
+                        shairObject["TAGRoman"] = line_splited_by_Roman[5].Replace(" Shayari", "").Trim();
+                        shairObject["Source"] = "Rekhta";
+                        shairObject["Likes"] = new Random().Next(100, 800);
                     }
                     catch (Exception ex) { continue; }
 
-                    ParseObjectList.Add(gameScore);
+                    ParseObjectList.Add(shairObject);
                     ids++;
                 }
                 catch (Exception ex) { }
@@ -147,9 +147,9 @@ namespace PoetryStandard.Droid
                 {
                     List<ParseObject> bArray = t.Result.ToList();
                     PublicClasses.Constants.NotApproved.Clear();
-                    foreach (ParseObject pbj in bArray)
+                    foreach (ParseObject obj in bArray)
                     {
-                        Constants.NotApproved.Add(ParseObjectToShairConverter(pbj));
+                        Constants.NotApproved.Add(ParseObjectToShairConverter(obj));
                     }
                 }
             });
@@ -287,18 +287,18 @@ namespace PoetryStandard.Droid
             try
             {
 
-                ParseObject gameScore = new ParseObject("Shair");
-                gameScore["PoetName"] = poetName;
-                gameScore["ChoiceOf"] = ChoiceOf;
-                gameScore["Shairi"] = Shairi;
-                gameScore["IsApproved"] = false;
-                gameScore["Likes"] = 0;
-				gameScore["MyID"] = GetMaxID() + 1;
+                ParseObject shairObject = new ParseObject("Shair");
+                shairObject["PoetName"] = poetName;
+                shairObject["ChoiceOf"] = ChoiceOf;
+                shairObject["Shairi"] = Shairi;
+                shairObject["IsApproved"] = false;
+                shairObject["Likes"] = 0;
+				shairObject["MyID"] = GetMaxID() + 1;
 				if(ObjectID!="")
 				{
-					gameScore.ObjectId = ObjectID;
+					shairObject.ObjectId = ObjectID;
 				}
-                gameScore.SaveAsync();
+                shairObject.SaveAsync();
 
             }
             catch (Exception ex) { }

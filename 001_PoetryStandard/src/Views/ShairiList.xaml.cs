@@ -134,11 +134,11 @@ namespace PoetryStandard.Views
             ShairiListView.ItemsSource = tempList;
             DisablePaginationControls();
         }
-        private async void UnBookMarkAndAssignList (string xxID)
+        private async void UnBookMarkAndAssignList (string objectID)
         {
                         
-            var facex = await Task.Run(() => Constants.AllApprovedShairList.Where(x => x.ObjectID == xxID).ToList()[0]);
-            facex.IsBookMarked = false;
+            var shair = await Task.Run(() => Constants.AllApprovedShairList.Where(x => x.ObjectID == objectID).ToList()[0]);
+            shair.IsBookMarked = false;
 
             if (IsBokMarkedPage)
             {
@@ -211,10 +211,10 @@ namespace PoetryStandard.Views
         {
             try
             {
-                Button xx = (Button)sender;
-                StackLayout yy = (StackLayout)xx.Parent;
-                Grid aa = (Grid)yy.Parent;
-                Label label = (Label)(aa).Children[0];
+                Button button = (Button)sender;
+                StackLayout likeStack = (StackLayout)button.Parent;
+                Grid buttonGrid = (Grid)likeStack.Parent;
+                Label label = (Label)buttonGrid.Children[0];
                
 
                 if (LocalStorage.IsLikedQuestion(label.Text))
@@ -223,7 +223,7 @@ namespace PoetryStandard.Views
                 }
                 else
                 {
-                    xx.Text = (Int32.Parse(xx.Text) + 1) + "";
+                    button.Text = (Int32.Parse(button.Text) + 1) + "";
                     LocalStorage.LikeQuestion(label.Text);
                     
                     DependencyService.Get<IShairiHandler>().LikeIt(label.Text);
@@ -240,16 +240,16 @@ namespace PoetryStandard.Views
         {
             try
             {
-                Button xx = (Button)sender;
-                Grid yy = (Grid)xx.Parent;
+                Button button = (Button)sender;
+                Grid buttonGrid = (Grid)button.Parent;
 
-                Grid aa = (Grid)yy.Parent;
+                Grid poemGrid = (Grid)buttonGrid.Parent;
 
-                Label label = (Label)(aa).Children[0];
+                Label label = (Label)poemGrid.Children[0];
 
 
 
-                Label label2 = (Label)(aa).Children[1];
+                Label label2 = (Label)poemGrid.Children[1];
 
                 await CrossShare.Current.Share(new Plugin.Share.Abstractions.ShareMessage
                 {
@@ -269,16 +269,16 @@ namespace PoetryStandard.Views
         {
             try
             {
-                Button xx = (Button)sender;
-                Grid yy = (Grid)xx.Parent;
+                Button button = (Button)sender;
+                Grid buttonGrid = (Grid)button.Parent;
 
-                Grid aa = (Grid)yy.Parent;
+                Grid poemGrid = (Grid)buttonGrid.Parent;
 
-                Label label = (Label)(aa).Children[0];
+                Label label = (Label)poemGrid.Children[0];
 
 
 
-                Label label2 = (Label)(aa).Children[1];
+                Label label2 = (Label)poemGrid.Children[1];
 
                 await CrossShare.Current.SetClipboardText(label.Text + "\n" + label2.Text);
 
@@ -297,19 +297,19 @@ namespace PoetryStandard.Views
             {
   
                 Button button = (Button)sender;
-                var a = (Grid)button.Parent;
+                var buttonGrid = (Grid)button.Parent;
 
-                Label label = (Label)(a).Children[0];
-                Image w = (Image)(a).Children[1];
-                string xxID = label.Text;
+                Label label = (Label)buttonGrid.Children[0];
+                Image heartImage = (Image)buttonGrid.Children[1];
+                string objectID = label.Text;
 
-                if (w.Source.ToString() == "File: heartempty.png")
+                if (heartImage.Source.ToString() == "File: heartempty.png")
                 {
                     try
                     {
-                        w.Source = "heartfill.png";
+                        heartImage.Source = "heartfill.png";
 
-                        Constants.AllApprovedShairList.Where(x => x.ObjectID == xxID).ToList()[0].IsBookMarked = true;
+                        Constants.AllApprovedShairList.Where(x => x.ObjectID == objectID).ToList()[0].IsBookMarked = true;
 
                         DependencyService.Get<IToast>().ShowShortToast("Added to favourites");
 
@@ -324,9 +324,9 @@ namespace PoetryStandard.Views
                 {
                     try
                     {
-                        w.Source = "heartempty.png";
+                        heartImage.Source = "heartempty.png";
 
-                        UnBookMarkAndAssignList(xxID);
+                        UnBookMarkAndAssignList(objectID);
                      
                         DependencyService.Get<IToast>().ShowShortToast("Removed from favourites");
 
@@ -370,23 +370,23 @@ namespace PoetryStandard.Views
             try
             {
 
-                var morder = Constants.AllApprovedShairList.OrderBy(item => item.Likes).ToList();
+                var orderedByLikes = Constants.AllApprovedShairList.OrderBy(item => item.Likes).ToList();
 
 
-                if (morder.Count < 1)
+                if (orderedByLikes.Count < 1)
                 {
                     DependencyService.Get<IToast>().ShowShortToast("This list is empty");
                 }
 
                 if (FirstClick)
                 {
-                    ShairiListView.ItemsSource = morder.AsEnumerable().Reverse();
+                    ShairiListView.ItemsSource = orderedByLikes.AsEnumerable().Reverse();
 
                     FirstClick = false;
                 }
                 else
                 {
-                    ShairiListView.ItemsSource = morder;
+                    ShairiListView.ItemsSource = orderedByLikes;
 
                     FirstClick = true;
                 }

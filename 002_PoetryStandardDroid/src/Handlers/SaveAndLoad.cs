@@ -54,12 +54,12 @@ namespace PoetryStandard.Droid.Handlers
            
             string documentsPath = CreatePathToFile("shairi.xml");
             List<Shair> serviceTop10List = Constants.AllApprovedShairList;
-            var foo = new XmlSerializer(typeof(List<Shair>));
-            using (System.IO.Stream foostream =
+            var serializer = new XmlSerializer(typeof(List<Shair>));
+            using (System.IO.Stream stream =
                 new System.IO.FileStream(documentsPath, System.IO.FileMode.Create))
             {
-                foo.Serialize(foostream, serviceTop10List);
-                foostream.Close();
+                serializer.Serialize(stream, serviceTop10List);
+                stream.Close();
             }
         }
 
@@ -71,12 +71,12 @@ namespace PoetryStandard.Droid.Handlers
             try
             {
                 string documentsPath = CreatePathToFile("shairi.xml");
-                var foo = new XmlSerializer(typeof(List<Shair>));
-                using (System.IO.Stream foostream =
+                var serializer = new XmlSerializer(typeof(List<Shair>));
+                using (System.IO.Stream stream =
                     new System.IO.FileStream(documentsPath, System.IO.FileMode.Open))
                 {
-                    Constants.AllApprovedShairList = (List<Shair>)foo.Deserialize(foostream);
-                    foostream.Close();
+                    Constants.AllApprovedShairList = (List<Shair>)serializer.Deserialize(stream);
+                    stream.Close();
                 }
             }
             catch (Exception)
