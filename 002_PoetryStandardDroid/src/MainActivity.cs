@@ -49,7 +49,7 @@ namespace PoetryStandard.Droid
 
 
 
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Window.AddFlags(global::Android.Views.WindowManagerFlags.DrawsSystemBarBackgrounds);
                 Window.SetStatusBarColor(new global::Android.Graphics.Color(239, 73, 52));

@@ -23,7 +23,7 @@ namespace PoetryStandard.Droid
             {
                 ApplicationId = PublicClasses.Constants.Back4AppApplicationID,
                 WindowsKey = PublicClasses.Constants.Back4AppDotNetKey,
-                Server = "https://parseapi.back4app.com"
+                Server = PublicClasses.Constants.Server
             });
         }
    
@@ -437,8 +437,6 @@ namespace PoetryStandard.Droid
 
             string[] lines = FileText.Split('^');
 
-            string dummy = "dummy*dummy";
-
             for (int i = 0; i < lines.Length; i++)
             {
                 var myparts = lines[i].Split('%');
@@ -466,14 +464,14 @@ namespace PoetryStandard.Droid
                 {
                     shairi.Shairi = myparts[3];
                 }
-                catch (Exception ex) { shairi.Shairi = dummy; }
+                catch (Exception ex) { shairi.Shairi = Constants.DummyShairiString; }
 
 
                 try
                 {
                     shairi.ShairiRoman = myparts[4];
                 }
-                catch (Exception ex) { shairi.Shairi = dummy; }
+                catch (Exception ex) { shairi.Shairi = Constants.DummyShairiString; }
 
 
                 try
@@ -508,7 +506,7 @@ namespace PoetryStandard.Droid
 
 
 
-                if (shairi.Shairi != dummy)
+                if (shairi.Shairi != Constants.DummyShairiString)
                 {
                     shair.Add(shairi);
                 }

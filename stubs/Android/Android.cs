@@ -216,6 +216,7 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
+        Lollipop = 21,
         P = 28
     }
 

@@ -12,7 +12,7 @@ namespace PoetryStandard.Views
         {
             InitializeComponent();
 
-            UrduButton.FontFamily = Device.RuntimePlatform == "Android" ? "JameelNooriNastaleeq.ttf#JameelNooriNastaleeq" : "JameelNooriNastaleeq.ttf#JameelNooriNastaleeq";
+            UrduButton.FontFamily = Device.RuntimePlatform == Device.Android ? "JameelNooriNastaleeq.ttf#JameelNooriNastaleeq" : "JameelNooriNastaleeq.ttf#JameelNooriNastaleeq";
 
             NavigationPage.SetHasNavigationBar(this, false);
             NavigationPage.SetHasBackButton(this, false);

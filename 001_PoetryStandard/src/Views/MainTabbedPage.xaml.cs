@@ -20,8 +20,8 @@ namespace PoetryStandard.Views
             Children.Add(new TagList());
             try
             {
-                if (Device.RuntimePlatform == "iOS" ||
-                    Device.RuntimePlatform == "Android")
+                if (Device.RuntimePlatform == Device.iOS ||
+                    Device.RuntimePlatform == Device.Android)
                 {
                     Children[0].Icon = "all.png";
                     Children[1].Icon = "heartemptywhite.png";

@@ -89,7 +89,7 @@ namespace PoetryStandard.Views.LISTS
 		public void SetImage(object sender , EventArgs e)
 		{
 			aspindex++;
-			if (aspindex==3)
+			if (aspindex==asp.Length)
 			{
 				aspindex = 0;
 			}
@@ -116,7 +116,7 @@ namespace PoetryStandard.Views.LISTS
 		}
 		private void Button_Clicked(object sender, EventArgs e)
 		{
-			if (Device.RuntimePlatform == "Android") { LineTwo.FontFamily =  LineOne.FontFamily = "Zafar.ttf#JameelNooriNastaleeq"; }
+			if (Device.RuntimePlatform == Device.Android) { LineTwo.FontFamily =  LineOne.FontFamily = "Zafar.ttf#JameelNooriNastaleeq"; }
 			else
 			{
 				LineTwo.FontFamily = LineOne.FontFamily = "Zafar.ttf#Zafar";
