@@ -161,8 +161,6 @@ namespace PoetryStandard
 
             Application.Current.Resources.Add("MainStack", mainStack);
 
-            var flamingoColor = PoetryStandard.PublicClasses.Constants.Flamingo;
-
             var poetryStyle = new Style(typeof(Label))
             {
                 BasedOn = labelStyle,
@@ -208,7 +206,7 @@ namespace PoetryStandard
                 Setters = {
 
                     new Setter {
-                        Property = StackLayout.BackgroundColorProperty, Value =flamingoColor
+                        Property = StackLayout.BackgroundColorProperty, Value = Constants.Flamingo
                     },
                    new Setter {
                         Property = StackLayout.HeightRequestProperty, Value = 1
@@ -230,7 +228,7 @@ namespace PoetryStandard
             {
                 Setters ={
                     new Setter {
-                        Property = Button.BackgroundColorProperty, Value =flamingoColor
+                        Property = Button.BackgroundColorProperty, Value = Constants.Flamingo
                     },
                     new Setter {
                         Property = Button.CornerRadiusProperty, Value = 0

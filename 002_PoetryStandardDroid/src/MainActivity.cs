@@ -92,8 +92,7 @@ namespace PoetryStandard.Droid
 
             System.Threading.Tasks.Task.Run(() =>
             {
-                FirebaseInstanceId instanceID = FirebaseInstanceId.Instance;
-                instanceID.DeleteInstanceId();
+                FirebaseInstanceId.Instance.DeleteInstanceId();
                 FirebaseMessaging.Instance.SubscribeToTopic("news");
             });
         }

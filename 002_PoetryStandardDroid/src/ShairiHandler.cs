@@ -309,8 +309,6 @@ namespace PoetryStandard.Droid
             try
             {
 
-                List<Shair> list = new List<Shair>();
-
                 ParseQuery<ParseObject> query = ParseObject.GetQuery("Shair").WhereEqualTo("objectId", _ObjectID);
 
                 var task = query.FindAsync().ContinueWith(t =>
@@ -332,8 +330,6 @@ namespace PoetryStandard.Droid
             try
             {
 
-                List<Shair> list = new List<Shair>();
-
                 ParseQuery<ParseObject> query = ParseObject.GetQuery("Shair").WhereEqualTo("objectId", _ObjectID);
                 var task = query.FindAsync().ContinueWith(t =>
                 {
@@ -352,8 +348,6 @@ namespace PoetryStandard.Droid
         {
             try
             {
-
-                List<Shair> list = new List<Shair>();
 
                 ParseQuery<ParseObject> query = ParseObject.GetQuery("Shair").WhereEqualTo("objectId", _ObjectID);
                 var task = query.FindAsync().ContinueWith(t =>

@@ -7,7 +7,6 @@ using PoetryStandard.PublicClasses;
 using Plugin.Connectivity;
 using Plugin.Share;
 using Plugin.Share.Abstractions;
-using Xamarin.Forms.Xaml;
 
 namespace PoetryStandard.Views
 {

@@ -26,7 +26,6 @@ namespace PoetryStandard.Views
         {
 
             var bar = (SearchBar)sender;
-            var inputText = bar.Text;
             try
             {
                 if (MySearchBar.Text == "" || MySearchBar.Text == " ")

@@ -162,8 +162,6 @@ namespace PoetryStandard.Views
         //When user clicks on submit button
         void Button_Clicked(object sender, EventArgs e)
         {
-            var control = (Button)sender;
-
             //Entering the admin keyword kept in the settings opens the admin section
             if (LocalStorage.AdminKeyword != "" && editBox.Text == LocalStorage.AdminKeyword)
             {

@@ -53,12 +53,11 @@ namespace PoetryStandard.Droid.Handlers
         {
            
             string documentsPath = CreatePathToFile("shairi.xml");
-            List<Shair> serviceTop10List = Constants.AllApprovedShairList;
             var serializer = new XmlSerializer(typeof(List<Shair>));
             using (System.IO.Stream stream =
                 new System.IO.FileStream(documentsPath, System.IO.FileMode.Create))
             {
-                serializer.Serialize(stream, serviceTop10List);
+                serializer.Serialize(stream, Constants.AllApprovedShairList);
                 stream.Close();
             }
         }

@@ -17,7 +17,6 @@ namespace PoetryStandard.Droid.Services
 
             var messageBody = "";
             var Title = "";
-            NotificationManager manager;
 
 
             try
@@ -78,8 +77,6 @@ namespace PoetryStandard.Droid.Services
             }
 
             SendNotification(Title, messageBody);
-
-            manager = NotificationManager.FromContext(this);
         }
 		
 		void SendNotification(string Title, string messageBody )

@@ -76,8 +76,6 @@ namespace PoetryStandard.Views.LISTS
 
 		public void FrameSwtichEnabled(object sender, Xamarin.Forms.ToggledEventArgs e)
 		{
-			var sw = (Switch)sender;
-			var v = e.Value;
 		}
 
 

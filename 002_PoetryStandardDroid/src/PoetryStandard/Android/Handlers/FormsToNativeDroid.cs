@@ -3,7 +3,6 @@ using Xamarin.Forms.Platform.Android;
 
 using View = Xamarin.Forms.View;
 using Android.Views;
-using Xamarin.Forms;
 
 
 
