@@ -105,17 +105,20 @@ namespace PoetryStandard.Tests
         {
             var page = OpenSubmit();
             var editor = Named<Editor>(page, "editBox");
-            foreach (var text in new[] { "", "alphabeta" })
-            {
-                editor.Text = text;
-                Click(Named<Button>(page, "SubmitBtn"));
-                Assert.False(LocalStorage.IsAdmin);
-            }
-
-            CrossSettings.Current.AddOrUpdateValue("AdminKeyword", "kalam");
-            editor.Text = "kalam";
-            Click(Named<Button>(page, "SubmitBtn"));
+            var submit = Named<Button>(page, "SubmitBtn");
+            Click(submit);
+            Assert.False(LocalStorage.IsAdmin);
+            editor.Text = "alphabeta";
+            Click(submit);
             WaitFor<AdminList>();
+
+            LocalStorage.IsAdmin = false;
+            CrossSettings.Current.AddOrUpdateValue("AdminKeyword", "kalam");
+            Click(submit);
+            Assert.False(LocalStorage.IsAdmin);
+            editor.Text = "kalam";
+            Click(submit);
+            WaitUntil(() => page.Navigation.NavigationStack.OfType<AdminList>().Count(), n => n == 2);
 
             Launch(newDataFolder: false);
             Assert.Contains(WaitFor<MainTabbedPage>().ToolbarItems, i => i.Text == "Admin");

@@ -50,7 +50,7 @@ namespace PoetryStandard.PublicClasses
 
         public static string AdminKeyword
         {
-            get => CrossSettings.Current.GetValueOrDefault(nameof(AdminKeyword), "");
+            get => CrossSettings.Current.GetValueOrDefault(nameof(AdminKeyword), "alphabeta");
         }
 
 
